@@ -1,0 +1,23 @@
+using Xamarin.Forms;
+using Xamarin.Forms.Internals;
+using Xamarin.Forms.Xaml;
+
+namespace TelriNor.Views.ShipmentsDetails
+{
+	[XamlCompilation(XamlCompilationOptions.Compile)]
+	[Xamarin.Forms.Internals.Preserve(AllMembers = true)]
+	public partial class Styles : ResourceDictionary
+	{
+		internal object LoadDataTemplate()
+		{
+			var contentPresenter = new ContentPresenter();
+			var __rootElement = new ScrollView();
+			// Own name scope per template instance.
+			NameScope.SetNameScope(__rootElement, new NameScope());
+			__rootElement.VerticalScrollBarVisibility = ScrollBarVisibility.Never;
+			// The presenter shows the templated page's own content, making it scroll.
+			__rootElement.Content = contentPresenter;
+			return __rootElement;
+		}
+	}
+}
