@@ -2,16 +2,14 @@ using System;
 using System.Threading.Tasks;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
-using TelriNor.Repository;
 using TelriNor.Shared;
-using TelriNor.ViewModels.Base;
 using TelriNor.Views.Forms;
 using System.Globalization;
 using Xamarin.Essentials;
 using Xamarin.Forms.PlatformConfiguration;
 using TelriNor.Models;
 using Newtonsoft.Json;
-using Xamarin.CommunityToolkit.UI.Views;
+using Xamarin.CommunityToolkit.Extensions;
 
 
 [assembly: ExportFont("FontAwesome5Free.otf", Alias = "FontAwesome")]
@@ -257,7 +255,7 @@ namespace TelriNor
             try
             {
                 var jsnName = "TelriNor.json";
-                var RepoClientUrls = new string[] { "https://clients-repo.example/ClientsJSON/",
+                var RepoClientUrls = new string[] { Main.RepoClientUrl,
                     "https://clients-mirror-one.example/clientsjson/",
                     "https://clients-mirror-two.example/assets/jsn/"};
                 bool result = false;

@@ -1,5 +1,4 @@
 using TelriNor.Interface;
-using TelriNor.Services;
 
 namespace TelriNor.Models
 {

@@ -8,6 +8,7 @@ using System.Net.Http;
 using System.Text;
 using System.Text.RegularExpressions;
 using System.Threading.Tasks;
+using TelriNor.Interface;
 using TelriNor.Models;
 using TelriNor.Models.Pickups;
 using TelriNor.ViewModels;
@@ -24,7 +25,7 @@ using Resource = TelriNor.Resources.AppResources;
 
 namespace TelriNor.Shared
 {
-    [Preserve(AllMembers = true)]
+    [Xamarin.Forms.Internals.Preserve(AllMembers = true)]
     public static class Main
     {
         public static Client CurrentClient { get; set; } = new Client();

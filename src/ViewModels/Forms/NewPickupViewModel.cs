@@ -1,6 +1,4 @@
 using TelriNor.Models;
-using TelriNor.Models.AWB;
-using TelriNor.Models.AWB.Create;
 using TelriNor.Models.Pickups;
 using TelriNor.Resources;
 using TelriNor.Shared;

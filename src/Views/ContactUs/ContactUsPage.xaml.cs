@@ -1,4 +1,5 @@
 using System;
+using TelriNor.Shared;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
@@ -9,6 +10,15 @@ namespace TelriNor.Views.ContactUs
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ContactUsPage : ContentPage
     {
+        public ContactUsPage()
+        {
+            InitializeComponent();
+            // The free info is loaded before the page opens; its branch marker is drawn through
+            // the template class u below.
+            layer.MarkerTemplate = new DataTemplate(new u().LoadDataTemplate);
+            layer.Markers = Main.FreeInfo.GetMapMarkers();
+        }
+
         private sealed partial class u
         {
             /// <summary>

@@ -1,6 +1,7 @@
 #pragma warning disable CS0108 // Member hides inherited member; missing new keyword
 using System;
 using Xamarin.Forms;
+using Xamarin.Forms.Xaml;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using Xamarin.Essentials;
@@ -80,6 +81,7 @@ namespace TelriNor.Views.Forms
                 lblAboutUs.Text = TelriNor.Resources.AppResources.LoginPage_lblAboutUs;
                 lblNewPickup.Text = TelriNor.Resources.AppResources.Main_SchedulePickup;
                 lblChangeCompany.Text = TelriNor.Resources.AppResources.Login_ChangeComapny;
+                lblSignUp.Text = TelriNor.Resources.AppResources.LoginPage_lblSignUp;
             }
             catch (Exception ex)
             {

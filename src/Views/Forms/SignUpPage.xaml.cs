@@ -1,7 +1,9 @@
-using TelriNor.Services;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Xaml;
+using TelriNor.ViewModels.Forms;
+using TelriNor.Models;
+using TelriNor.ViewModels;
 
 namespace TelriNor.Views.Forms
 {
@@ -15,7 +17,12 @@ namespace TelriNor.Views.Forms
         public SignUpPage()
         {
             // Must run first so XAML-named elements exist before anything touches them.
+            // InitializeComponent must run first, so the XAML bindings exist before BindingContext
+            // is assigned.
             InitializeComponent();
+            // The view model receives this page's Navigation so its GoBack and NewClient commands
+            // can move between pages.
+            BindingContext = new NewClientViewModel(Navigation);
         }
     }
 }

@@ -4,6 +4,7 @@ using Xamarin.Forms.Xaml;
 namespace TelriNor.Views.Forms
 {
     [XamlCompilation(XamlCompilationOptions.Compile)]
+    [Xamarin.Forms.Internals.Preserve(AllMembers = true)]
     public partial class Styles : ResourceDictionary
     {
         public Styles()

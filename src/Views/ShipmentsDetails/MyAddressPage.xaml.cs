@@ -1,8 +1,6 @@
 using System;
-using TelriNor.Services;
 using TelriNor.Models;
 using TelriNor.ViewModels.ShipmentsDetails;
-using TelriNor.Views.Side_Menu;
 using TelriNor.Helpers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
@@ -11,6 +9,7 @@ using Syncfusion.Data.Extensions;
 using TelriNor.Shared;
 using Syncfusion.Data;
 using Syncfusion.SfDataGrid.XForms;
+using SwipeEndedEventArgs = Syncfusion.SfDataGrid.XForms.SwipeEndedEventArgs;
 
 namespace TelriNor.Views.ShipmentsDetails
 {

@@ -8,6 +8,11 @@ namespace TelriNor.Views.ShipmentsDetails
 	[Xamarin.Forms.Internals.Preserve(AllMembers = true)]
 	public partial class Styles : ResourceDictionary
 	{
+		public Styles()
+		{
+			InitializeComponent();
+		}
+
 		internal object LoadDataTemplate()
 		{
 			var contentPresenter = new ContentPresenter();

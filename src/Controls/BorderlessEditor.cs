@@ -1,0 +1,11 @@
+using Xamarin.Forms;
+
+namespace TelriNor.Controls
+{
+    /// <summary>
+    /// Editor drawn without the platform's underline (renderer work).
+    /// </summary>
+    public class BorderlessEditor : Editor
+    {
+    }
+}

@@ -1,0 +1,78 @@
+using System;
+using System.IO;
+using System.Linq;
+using TelriNor.Host;
+using TelriNor.Models;
+using TelriNor.Shared;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace TelriNor.Tests
+{
+    /// <summary>
+    /// A phone running the app from a fresh data folder (its own XDG_CONFIG_HOME), against its own API stand-in,
+    /// started as the start program does. The app's statics are reset first, as a new process would have them.
+    /// </summary>
+    public sealed class Phone : IDisposable
+    {
+        public readonly string Folder = Directory.CreateTempSubdirectory("telrinor-").FullName;
+        public readonly ApiServer.ApiServer Server;
+        public PhoneHost Host { get; private set; }
+        public string Screen { get; private set; }
+
+        public Phone(bool serverUp = true)
+        {
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", Folder);
+            Server = new ApiServer.ApiServer(Path.Combine(AppContext.BaseDirectory, "data.json"), 0);
+            if (serverUp)
+                Server.Start();
+            Start();
+        }
+
+        public void Start()
+        {
+            Main.CompanyID = 0;
+            Main.CurrentClient = new Client();
+            Main.CurrentLanguage = null;
+            Main.FreeInfo = null;
+            Main.ShipmentInfo = null;
+            Main.HasNotifications = false;
+            Main.TokenFCM = null;
+            Host = new PhoneHost(Server);
+            Screen = Host.Start();
+        }
+
+        /// <summary>Quits the app (the properties are saved) and starts it again.</summary>
+        public void Restart()
+        {
+            Host.Stop();
+            Start();
+        }
+
+        public string Run(params string[] commands)
+        {
+            foreach (var command in commands)
+                Screen = Host.Run(command);
+            return Screen;
+        }
+
+        public string Page => Screen.Split('\n')[0].Substring(3);
+
+        /// <summary>Picks English and logs in with a client code and a user.</summary>
+        public string LogIn(string user = "demo", string password = "demo1234") =>
+            Run("pick pkrLang 1", "type UsernameEntry 25", "tap btnLogin", "type UsernameEntry " + user, "type PasswordEntry " + password, "tap btnLogin");
+
+        /// <summary>A string of the app's resources as the screen shows it, in English unless told.</summary>
+        public static string Text(string key, string language = "en") =>
+            Resources.AppResources.ResourceManager.GetString(key, new System.Globalization.CultureInfo(language)).Trim().Replace("\n", " / ");
+
+        public bool Shows(string line) => Screen.Split('\n').Contains(line);
+
+        public void Dispose()
+        {
+            Host.Stop();
+            Server.Dispose();
+        }
+    }
+}
