@@ -4,7 +4,7 @@
 using System;
 using System.Collections.Concurrent;
 using System.Collections.Generic;
-using System.Diagnostics;
+using System.Diagnostics.Tracing;
 using System.IO;
 using System.Net.Http;
 using System.Reflection;
@@ -33,7 +33,6 @@ namespace TelriNor.Host
             Directory.CreateDirectory(DataFolder);
             // Loaded before DependencyService first scans the assemblies, so its XAML resource loader is registered.
             _ = typeof(Xamarin.Forms.Xaml.Extensions).Assembly;
-            DiagnosticListener.AllListeners.Subscribe(httpCalls);
             Device.PlatformServices = new PlatformServices();
             Device.Info = new PhoneInfo();
             Device.SetIdiom(TargetIdiom.Phone);
@@ -50,32 +49,39 @@ namespace TelriNor.Host
 
         /// <summary>Runs the main thread's queued work until the app has settled: nothing queued and nothing
         /// posted for a quiet spell while no HTTP call is in flight.</summary>
-        public static void Settle() => mainThread.Settle(() => httpCalls.InFlight > 0);
+        public static void Settle() => mainThread.Settle(httpCalls.Active);
 
-        /// <summary>Counts the HTTP calls under way, from the events that .NET's HTTP stack reports.</summary>
-        sealed class HttpCalls : IObserver<DiagnosticListener>, IObserver<KeyValuePair<string, object>>
+        /// <summary>Counts the HTTP calls under way, from the events that .NET's HTTP client reports as it
+        /// starts a request and once it has read the answer.</summary>
+        sealed class HttpCalls : EventListener
         {
-            int inFlight;
+            int inFlight, events, seen;
 
-            public int InFlight => Volatile.Read(ref inFlight);
-
-            public void OnNext(DiagnosticListener listener)
+            /// <summary>True while a call is under way, or when one started or ended since the last look.</summary>
+            public bool Active()
             {
-                if (listener.Name == "HttpHandlerDiagnosticListener")
-                    listener.Subscribe(this);
+                var now = Volatile.Read(ref events);
+                var changed = now != seen;
+                seen = now;
+                return changed || Volatile.Read(ref inFlight) > 0;
             }
 
-            public void OnNext(KeyValuePair<string, object> e)
+            protected override void OnEventSourceCreated(EventSource source)
             {
-                if (e.Key == "System.Net.Http.HttpRequestOut.Start")
+                if (source.Name == "System.Net.Http")
+                    EnableEvents(source, EventLevel.Informational);
+            }
+
+            protected override void OnEventWritten(EventWrittenEventArgs e)
+            {
+                if (e.EventName == "RequestStart")
                     Interlocked.Increment(ref inFlight);
-                else if (e.Key == "System.Net.Http.HttpRequestOut.Stop")
+                else if (e.EventName == "RequestStop")
                     Interlocked.Decrement(ref inFlight);
+                else
+                    return;
+                Interlocked.Increment(ref events);
             }
-
-            public void OnCompleted() { }
-
-            public void OnError(Exception error) { }
         }
 
         sealed class MainThread : SynchronizationContext
@@ -108,6 +114,7 @@ namespace TelriNor.Host
                 {
                     var quietSince = DateTime.UtcNow;
                     var deadline = DateTime.UtcNow.AddSeconds(20);
+                    var quiet = TimeSpan.FromMilliseconds(100);
                     while (DateTime.UtcNow < deadline)
                     {
                         if (queue.TryTake(out var work, 20))
@@ -116,8 +123,12 @@ namespace TelriNor.Host
                             quietSince = DateTime.UtcNow;
                         }
                         else if (busy())
+                        {
+                            // The answer is handed on to the app just after the call ends: wait a little longer.
                             quietSince = DateTime.UtcNow;
-                        else if (DateTime.UtcNow - quietSince > TimeSpan.FromMilliseconds(500))
+                            quiet = TimeSpan.FromMilliseconds(300);
+                        }
+                        else if (DateTime.UtcNow - quietSince > quiet)
                             return;
                     }
                 });

@@ -153,6 +153,9 @@ namespace TelriNor.Host
                     case Button button:
                         text.Append("button").Append(name).Append(": ").Append(Shown(button.Text)).Append('\n');
                         continue;
+                    case ImageButton imageButton:
+                        text.Append("button").Append(name).Append(": ").Append(TextOf(imageButton)).Append('\n');
+                        continue;
                     case SfButton sfButton:
                         text.Append("button").Append(name).Append(": ").Append(string.Join(" ", Visible(sfButton).OfType<Label>().Select(l => Shown(l.Text)).Where(t => !string.IsNullOrEmpty(t)))).Append('\n');
                         continue;
@@ -226,6 +229,7 @@ namespace TelriNor.Host
             Label label => Shown(label.Text),
             Button button => Shown(button.Text),
             InputView input => input.Placeholder,
+            ImageButton image => (image.Source as FileImageSource)?.File,
             _ => null,
         };
 
@@ -238,9 +242,9 @@ namespace TelriNor.Host
         {
             for (var e = element; e != null; e = e.Parent)
             {
-                if (e is Button button)
+                if (e is Button || e is ImageButton)
                 {
-                    ((IButtonController)button).SendClicked();
+                    ((IButtonController)e).SendClicked();
                     return;
                 }
                 if (e is View view && view.GestureRecognizers.OfType<TapGestureRecognizer>().Any())

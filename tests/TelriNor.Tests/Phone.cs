@@ -67,6 +67,12 @@ namespace TelriNor.Tests
         public static string Text(string key, string language = "en") =>
             Resources.AppResources.ResourceManager.GetString(key, new System.Globalization.CultureInfo(language)).Trim().Replace("\n", " / ");
 
+        /// <summary>The first view of a type on the current page, for what the host has no command for.</summary>
+        public T Find<T>() where T : Xamarin.Forms.Element => Descendants(Host.CurrentPage).OfType<T>().First();
+
+        static System.Collections.Generic.IEnumerable<Xamarin.Forms.Element> Descendants(Xamarin.Forms.Element element) =>
+            ((Xamarin.Forms.IElementController)element).LogicalChildren.SelectMany(child => new[] { child }.Concat(Descendants(child)));
+
         public bool Shows(string line) => Screen.Split('\n').Contains(line);
 
         public void Dispose()

@@ -87,6 +87,8 @@ namespace TelriNor.ViewModels.Forms
 
         void ChangeCompanyClicked(object obj)
         {
+            // GetFreeInfo keeps the info it has loaded, so the next company's is fetched anew.
+            Main.FreeInfo = null;
             Application.Current.MainPage = new ClientIDPage();
         }
 

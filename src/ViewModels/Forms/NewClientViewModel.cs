@@ -19,7 +19,6 @@ namespace TelriNor.ViewModels.Forms
         private string address1;
         private string userName;
         private string password;
-        private string statusMsg;
 
         public NewClientViewModel(INavigation navigation)
         {
@@ -34,7 +33,6 @@ namespace TelriNor.ViewModels.Forms
         public string Address1 { get => address1; set { if (address1 == value) return; address1 = value; NotifyPropertyChanged(nameof(Address1)); } }
         public string UserName { get => userName; set { if (userName == value) return; userName = value; NotifyPropertyChanged(nameof(UserName)); } }
         public string Password { get => password; set { if (password == value) return; password = value; NotifyPropertyChanged(nameof(Password)); } }
-        public string StatusMsg { get => statusMsg; set { if (statusMsg == value) return; statusMsg = value; NotifyPropertyChanged(nameof(StatusMsg)); } }
         public Command NewClient { get; set; }
         public Command GoBack { get; set; }
 
@@ -46,7 +44,6 @@ namespace TelriNor.ViewModels.Forms
         async Task SaveClientAsync()
         {
             if (!ValidEntry()) return;
-            StatusMsg = AppResources.Main_PleaseWait;
 
             Customer customer = new()
             {
@@ -59,11 +56,11 @@ namespace TelriNor.ViewModels.Forms
             };
 
             SaveCustomerResponse response = await Main.SaveCustomerAPI(customer);
-            // On error the form stays open showing the server message, e.g. a username already
+            // On error the form stays open and the server message is shown, e.g. a username already
             // taken.
             if (response.HasError)
             {
-                StatusMsg = response.ErrorMsg;
+                Main.ShowToast(response.ErrorMsg);
                 return;
             }
             Main.ShowToast(AppResources.General_Success);
@@ -77,27 +74,27 @@ namespace TelriNor.ViewModels.Forms
             if (string.IsNullOrEmpty(ClientName) || string.IsNullOrEmpty(ContactName) || string.IsNullOrEmpty(ContactNo1) ||
                 string.IsNullOrEmpty(Address1) || string.IsNullOrEmpty(UserName) || string.IsNullOrEmpty(Password))
             {
-                StatusMsg = AppResources.Main_Error_AllRequired;
+                Main.ShowToast(AppResources.Main_Error_AllRequired);
                 return false;
             }
             if (Address1.Length < 2)
             {
-                StatusMsg = AppResources.Main_Error_Address1TooShort;
+                Main.ShowToast(AppResources.Main_Error_Address1TooShort);
                 return false;
             }
             if (ContactNo1.Length < 7)
             {
-                StatusMsg = AppResources.Main_Error_ContactNo1TooShort;
+                Main.ShowToast(AppResources.Main_Error_ContactNo1TooShort);
                 return false;
             }
             if (UserName.Length < 4)
             {
-                StatusMsg = AppResources.SignUpPage_Error_UsernameTooShort;
+                Main.ShowToast(AppResources.SignUpPage_Error_UsernameTooShort);
                 return false;
             }
             if (Password.Length < 4)
             {
-                StatusMsg = AppResources.SignUpPage_Error_PasswordTooShort;
+                Main.ShowToast(AppResources.SignUpPage_Error_PasswordTooShort);
                 return false;
             }
             return true;

@@ -82,6 +82,7 @@ namespace TelriNor.Views.Forms
                 lblNewPickup.Text = TelriNor.Resources.AppResources.Main_SchedulePickup;
                 lblChangeCompany.Text = TelriNor.Resources.AppResources.Login_ChangeComapny;
                 lblSignUp.Text = TelriNor.Resources.AppResources.LoginPage_lblSignUp;
+                ((TelriNor.ViewModels.BaseViewModel)BindingContext).NotifyPropertyChanged("PageDirection");
             }
             catch (Exception ex)
             {
