@@ -63,6 +63,25 @@ namespace TelriNor.Tests
         public string LogIn(string user = "demo", string password = "demo1234") =>
             Run("pick pkrLang 1", "type UsernameEntry 25", "tap btnLogin", "type UsernameEntry " + user, "type PasswordEntry " + password, "tap btnLogin");
 
+        /// <summary>Picks English and logs in as the demo user: the dashboard.</summary>
+        public static Phone LoggedIn()
+        {
+            var phone = new Phone();
+            phone.LogIn();
+            Assert.Equal("HealthCarePage", phone.Page);
+            return phone;
+        }
+
+        /// <summary>Ends the app's session on the server, as when it expires there.</summary>
+        public void EndSessionOnServer()
+        {
+            using var http = new System.Net.Http.HttpClient();
+            var request = new System.Net.Http.HttpRequestMessage(System.Net.Http.HttpMethod.Put, Server.BaseAddress + "api/ClientUsers/Logout");
+            request.Headers.Add("AccessToken", Main.UserData.Session.AccessToken);
+            request.Headers.Add("ApplicationID", "25");
+            Assert.True(http.Send(request).IsSuccessStatusCode);
+        }
+
         /// <summary>A string of the app's resources as the screen shows it, in English unless told.</summary>
         public static string Text(string key, string language = "en") =>
             Resources.AppResources.ResourceManager.GetString(key, new System.Globalization.CultureInfo(language)).Trim().Replace("\n", " / ");
