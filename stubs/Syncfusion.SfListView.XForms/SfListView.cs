@@ -8,7 +8,6 @@ using System;
 using System.Collections;
 using System.Collections.Specialized;
 using Xamarin.Forms;
-using Xamarin.Forms.Internals;
 
 namespace Syncfusion.ListView.XForms
 {
@@ -114,11 +113,8 @@ namespace Syncfusion.ListView.XForms
             foreach (var item in ItemsSource)
             {
                 var template = ItemTemplate is DataTemplateSelector selector ? selector.SelectTemplate(item, this) : ItemTemplate;
-                // An empty <DataTemplate /> (no content yet) makes no view.
-#pragma warning disable CS0612
-                if (((IDataTemplate)template).LoadTemplate == null || !(template.CreateContent() is View view))
+                if (!(template.CreateContent() is View view))
                     continue;
-#pragma warning restore CS0612
                 view.BindingContext = item;
                 var tap = new TapGestureRecognizer();
                 tap.Tapped += (s, e) => ItemTapped?.Invoke(this, new ItemTappedEventArgs { ItemData = item });
