@@ -98,6 +98,7 @@ namespace TelriNor.Tests
         {
             Host.Stop();
             Server.Dispose();
+            Directory.Delete(Folder, true);
         }
     }
 }
