@@ -41,6 +41,15 @@ namespace TelriNor.Host
             DependencyService.Register<IDeserializer, PropertiesStore>();
         }
 
+        /// <summary>Saves one property before the app starts, in the app's saved properties.</summary>
+        public static void SaveProperty(string key, object value)
+        {
+            var store = new PropertiesStore();
+            var properties = store.DeserializePropertiesAsync().Result;
+            properties[key] = value;
+            store.SerializePropertiesAsync(properties);
+        }
+
         /// <summary>Writes the saved properties, as the phone does when the app goes to sleep.</summary>
         public static void SaveProperties() => Application.Current?.SavePropertiesAsync().Wait();
 
@@ -245,19 +254,17 @@ namespace TelriNor.Host
 
         sealed class PropertiesStore : IDeserializer
         {
-            static readonly JsonSerializerSettings settings = new JsonSerializerSettings { TypeNameHandling = TypeNameHandling.None };
-
             public Task<IDictionary<string, object>> DeserializePropertiesAsync()
             {
                 IDictionary<string, object> properties = File.Exists(PropertiesFile)
-                    ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(PropertiesFile), settings)
+                    ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(PropertiesFile))
                     : new Dictionary<string, object>();
                 return Task.FromResult(properties);
             }
 
             public Task SerializePropertiesAsync(IDictionary<string, object> properties)
             {
-                File.WriteAllText(PropertiesFile, JsonConvert.SerializeObject(properties, settings));
+                File.WriteAllText(PropertiesFile, JsonConvert.SerializeObject(properties));
                 return Task.CompletedTask;
             }
         }

@@ -4,11 +4,9 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Text;
-using Newtonsoft.Json;
 using Plugin.FirebasePushNotification;
 using Syncfusion.XForms.Buttons;
 using Syncfusion.XForms.ComboBox;
@@ -40,11 +38,7 @@ namespace TelriNor.Host
         public string Start()
         {
             HostPlatform.Init();
-            var properties = File.Exists(HostPlatform.PropertiesFile)
-                ? JsonConvert.DeserializeObject<Dictionary<string, object>>(File.ReadAllText(HostPlatform.PropertiesFile))
-                : new Dictionary<string, object>();
-            properties["RepoClientUrl"] = server.ClientListUrl;
-            File.WriteAllText(HostPlatform.PropertiesFile, JsonConvert.SerializeObject(properties));
+            HostPlatform.SaveProperty("RepoClientUrl", server.ClientListUrl);
             VisualElementExtension.ToastShown += text => Show("toast: " + text);
             PhoneDialer.Dialed += number => Show("dial: " + number);
             HostPlatform.RunOnMainThread(() => App = new App());
@@ -157,10 +151,10 @@ namespace TelriNor.Host
                         text.Append("button").Append(name).Append(": ").Append(TextOf(imageButton)).Append('\n');
                         continue;
                     case SfButton sfButton:
-                        text.Append("button").Append(name).Append(": ").Append(string.Join(" ", Visible(sfButton).OfType<Label>().Select(l => Shown(l.Text)).Where(t => !string.IsNullOrEmpty(t)))).Append('\n');
+                        text.Append("button").Append(name).Append(": ").Append(LabelTexts(sfButton, " ")).Append('\n');
                         continue;
                     case SfComboBox combo:
-                        text.Append("combo").Append(name).Append(": ").Append(string.Join(" ", Visible(combo).OfType<Label>().Select(l => l.Text))).Append('\n');
+                        text.Append("combo").Append(name).Append(": ").Append(LabelTexts(combo, " ")).Append('\n');
                         continue;
                     case StepView step:
                         text.Append("step ").Append(step.Status).Append(": ").Append(string.Join(" / ", Visible(step).OfType<Label>().Select(l => Shown(l.FormattedText?.ToString() ?? l.Text)?.Replace("\n", " / ")))).Append('\n');
@@ -177,10 +171,14 @@ namespace TelriNor.Host
                 }
                 var isRow = child is View row && row.GestureRecognizers.Any(g => g is TapGestureRecognizer || g is SwipeGestureRecognizer);
                 if (isRow)
-                    text.Append("row").Append(name).Append(": ").Append(string.Join(" | ", Visible(child).OfType<Label>().Select(l => Shown(l.Text)).Where(t => !string.IsNullOrEmpty(t)))).Append('\n');
+                    text.Append("row").Append(name).Append(": ").Append(LabelTexts(child, " | ")).Append('\n');
                 Print(child, names, text, labels && !isRow);
             }
         }
+
+        /// <summary>The texts of the visible labels inside an element, joined.</summary>
+        static string LabelTexts(Element element, string separator) =>
+            string.Join(separator, Visible(element).OfType<Label>().Select(l => Shown(l.Text)).Where(t => !string.IsNullOrEmpty(t)));
 
         static string NameOf(Element element, Dictionary<Element, string> names)
         {
