@@ -1,6 +1,8 @@
-// Stand-in for Syncfusion's SfDataPager (Syncfusion.SfDataGrid.XForms): PagedSource is the current page (page 0) of
-// Source by PageSize (all of Source when PageSize is 0), updated when Source, its collection or PageSize changes.
-// The page buttons are renderer work; NumericButtonCount is only kept.
+// Stand-in for Syncfusion's SfDataPager (Syncfusion.SfDataGrid.XForms): PagedSource is the current page of Source by
+// PageSize (all of Source when PageSize is 0). The page buttons work: a Button per page, labelled 1, 2, … (at most
+// NumericButtonCount of them, around the current page), and a tap on one shows that page. A new Source or PageSize
+// shows the first page; a change in Source's collection keeps the page when it still exists, else shows the last one.
+using System;
 using System.Collections;
 using System.Collections.Specialized;
 using System.Linq;
@@ -13,10 +15,19 @@ namespace Syncfusion.SfDataGrid.XForms.DataPager
         public static readonly BindableProperty SourceProperty = BindableProperty.Create(nameof(Source), typeof(IEnumerable), typeof(SfDataPager), null,
             propertyChanged: (b, o, n) => ((SfDataPager)b).OnSourceChanged(o as INotifyCollectionChanged, n as INotifyCollectionChanged));
         public static readonly BindableProperty PageSizeProperty = BindableProperty.Create(nameof(PageSize), typeof(int), typeof(SfDataPager), 0,
-            propertyChanged: (b, o, n) => ((SfDataPager)b).ShowPage());
-        public static readonly BindableProperty NumericButtonCountProperty = BindableProperty.Create(nameof(NumericButtonCount), typeof(int), typeof(SfDataPager), 5);
+            propertyChanged: (b, o, n) => ((SfDataPager)b).ShowPage(0));
+        public static readonly BindableProperty NumericButtonCountProperty = BindableProperty.Create(nameof(NumericButtonCount), typeof(int), typeof(SfDataPager), 5,
+            propertyChanged: (b, o, n) => ((SfDataPager)b).ShowPage(((SfDataPager)b).pageIndex));
         static readonly BindablePropertyKey PagedSourcePropertyKey = BindableProperty.CreateReadOnly(nameof(PagedSource), typeof(IEnumerable), typeof(SfDataPager), null);
         public static readonly BindableProperty PagedSourceProperty = PagedSourcePropertyKey.BindableProperty;
+
+        readonly StackLayout buttons = new StackLayout { Orientation = StackOrientation.Horizontal };
+        int pageIndex;
+
+        public SfDataPager()
+        {
+            Content = buttons;
+        }
 
         public IEnumerable Source { get => (IEnumerable)GetValue(SourceProperty); set => SetValue(SourceProperty, value); }
         public int PageSize { get => (int)GetValue(PageSizeProperty); set => SetValue(PageSizeProperty, value); }
@@ -29,15 +40,32 @@ namespace Syncfusion.SfDataGrid.XForms.DataPager
                 oldSource.CollectionChanged -= OnCollectionChanged;
             if (newSource != null)
                 newSource.CollectionChanged += OnCollectionChanged;
-            ShowPage();
+            ShowPage(0);
         }
 
-        void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => ShowPage();
+        void OnCollectionChanged(object sender, NotifyCollectionChangedEventArgs e) => ShowPage(pageIndex);
 
-        void ShowPage()
+        void ShowPage(int index)
         {
-            var records = Source?.Cast<object>();
-            SetValue(PagedSourcePropertyKey, records == null ? null : (PageSize > 0 ? records.Take(PageSize) : records).ToList());
+            var records = Source?.Cast<object>().ToList();
+            buttons.Children.Clear();
+            if (records == null)
+            {
+                SetValue(PagedSourcePropertyKey, null);
+                return;
+            }
+            var pageCount = PageSize > 0 ? Math.Max(1, (records.Count + PageSize - 1) / PageSize) : 1;
+            pageIndex = Math.Min(index, pageCount - 1);
+            SetValue(PagedSourcePropertyKey, PageSize > 0 ? records.Skip(pageIndex * PageSize).Take(PageSize).ToList() : records);
+            var shown = Math.Min(pageCount, Math.Max(1, NumericButtonCount));
+            var first = Math.Max(0, Math.Min(pageIndex - shown / 2, pageCount - shown));
+            for (var page = first; page < first + shown; page++)
+            {
+                var target = page;
+                var button = new Button { Text = (page + 1).ToString() };
+                button.Clicked += (s, e) => ShowPage(target);
+                buttons.Children.Add(button);
+            }
         }
     }
 }
