@@ -203,8 +203,8 @@ namespace TelriNor
         }
 
         /// <summary>
-        /// Returns false when no client matches CompanyID, because Find then gives null and the
-        /// first dereference throws into the catch.
+        /// Returns false, and clears CompanyID, when no client matches CompanyID, because Find then
+        /// gives null and the first dereference throws into the catch.
         /// </summary>
         bool GetCurrentClient()
         {
@@ -246,7 +246,7 @@ namespace TelriNor
             }
             catch (Exception ex)
             {
-
+                Main.CompanyID = 0;
                 return false;
             }
         }

@@ -5,7 +5,7 @@ namespace TelriNor.Models
 {
     /// <summary>
     /// Stored in SQLite with SessionID as key; inserting a second row with the same SessionID
-    /// conflicts. Password and AccessToken are stored as given.
+    /// conflicts. AccessToken is stored as given; Password is kept in memory only.
     /// </summary>
     public class Session
     {
@@ -16,6 +16,7 @@ namespace TelriNor.Models
         public DateTime LoginTime { get; set; }
         public bool IsActive { get; set; }
         public string AccessToken { get; set; }
+        [Ignore]
         public string Password { get; set; }
         public string Username { get; set; }
     }

@@ -203,7 +203,7 @@ namespace TelriNor.Shared
                 var URL = CurrentClient.BaseUrl + "ClientUsers/V4/UpdateTokenFCM";
                 var Result = await CallAPI(URL, NewTokenFCM, MethodTypes.POST);
 
-                return true;
+                return Result != null;
 
             }
 

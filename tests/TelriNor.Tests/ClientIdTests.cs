@@ -37,6 +37,9 @@ namespace TelriNor.Tests
             Assert.Equal("ClientIDPage", phone.Page);
             Assert.True(phone.Shows("label: " + Phone.Text("ClientIDPage_InvalidLogin")));
             Assert.Null(Main.CurrentClient);
+
+            phone.Run("type UsernameEntry 2a", "tap btnLogin");
+            Assert.True(phone.Shows("label: " + Phone.Text("ClientIDPage_InvalidLogin")));
         }
 
         [Fact]

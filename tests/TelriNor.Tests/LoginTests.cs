@@ -27,6 +27,7 @@ namespace TelriNor.Tests
             Assert.Equal("Demo Trading", Main.DB.Table<UserInfo>().Single().DisplayName);
             Assert.Equal(9, Main.DB.Table<MainSummary>().Single().AllShimpments);
             Assert.Contains("25.25", CrossFirebasePushNotification.Current.SubscribedTopics);
+            Assert.DoesNotContain("demo1234", System.IO.File.ReadAllText(Main.DB.DatabasePath, System.Text.Encoding.Latin1));
         }
 
         [Fact]

@@ -61,7 +61,9 @@ namespace TelriNor.Tests
             phone.Run("tap cmdRegister");
             Says(Phone.Text("Main_Error_AllRequired"));
             phone.Run(Fill);
-            phone.Run("type PickupAddressEntry Short st", "tap cmdRegister");
+            phone.Run("type NumberOfAWBsEntry", "tap cmdRegister");
+            Says(Phone.Text("Main_Error_AllRequired"));
+            phone.Run("type NumberOfAWBsEntry 3", "type PickupAddressEntry Short st", "tap cmdRegister");
             Says(Phone.Text("Main_Error_Address1TooShort"));
             phone.Run("type PickupAddressEntry 4 Garden Street", "type ContactpersonEntry Al", "tap cmdRegister");
             Says(Phone.Text("Main_Error_NameTooShort"));

@@ -38,6 +38,10 @@ namespace TelriNor.Tests
             phone.Restart();
             Assert.Equal("LoginPage", phone.Page);
             Assert.Equal(25, Main.CurrentClient.ClientID);
+
+            Xamarin.Forms.Application.Current.Properties["ClientID"] = 27;
+            phone.Restart();
+            Assert.Equal("ClientIDPage", phone.Page);
         }
     }
 }

@@ -34,9 +34,8 @@ namespace TelriNor.ViewModels.Forms
         async Task DoCheckClienCode()
         {
             StatusMsg = AppResources.ClientIDPage_PleaseWait;
-            // Convert.ToInt32 gives 0 for a null code and throws on text that is not a whole
-            // number.
-            Main.CompanyID = Convert.ToInt32(clientCode);
+            // A null code or text that is not a whole number gives 0, which matches no client.
+            Main.CompanyID = int.TryParse(clientCode, out int code) ? code : 0;
 
             //get the client details
             Main.CurrentClient = Main.clients.ClientsList.Find(x => x.ClientID == Main.CompanyID);

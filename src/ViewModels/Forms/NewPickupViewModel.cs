@@ -95,7 +95,7 @@ namespace TelriNor.ViewModels.Forms
         {
             // Null and empty are checked first so the Length checks below cannot hit null; checks
             // stop at the first failure, so one message shows.
-            if (string.IsNullOrEmpty(PickupAddress) || string.IsNullOrEmpty(ContactPerson) || string.IsNullOrEmpty(Phone))
+            if (string.IsNullOrEmpty(PickupAddress) || string.IsNullOrEmpty(ContactPerson) || string.IsNullOrEmpty(Phone) || !int.TryParse(NumberOfAWBs, out _))
             {
                 StatusMsg = AppResources.Main_Error_AllRequired;
                 return false;

@@ -93,8 +93,8 @@ namespace TelriNor.Views.Forms
         {
             try
             {
-                // Returns without saving anything while no item is selected.
-                if (bStartLoad = pkrLang.SelectedIndex < 0)
+                // Returns without saving anything while the page loads or no item is selected.
+                if (bStartLoad || pkrLang.SelectedIndex < 0)
                     return;
                 Main.CurrentLanguage = ((Language)pkrLang.SelectedItem).LanguageID;
                 // The field name must follow the language: "fNameA" for Arabic, "fName" for
