@@ -1,4 +1,3 @@
-using System;
 using TelriNor.Shared;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
@@ -14,12 +13,12 @@ namespace TelriNor.Views.ContactUs
         {
             InitializeComponent();
             // The free info is loaded before the page opens; its branch marker is drawn through
-            // the template class u below.
-            layer.MarkerTemplate = new DataTemplate(new u().LoadDataTemplate);
+            // the template class BranchMarkerTemplate below.
+            layer.MarkerTemplate = new DataTemplate(new BranchMarkerTemplate().LoadDataTemplate);
             layer.Markers = Main.FreeInfo.GetMapMarkers();
         }
 
-        private sealed partial class u
+        private sealed partial class BranchMarkerTemplate
         {
             /// <summary>
             /// Builds one office card in code: a rounded frame holding the heading, address, e-mail
@@ -34,7 +33,7 @@ namespace TelriNor.Views.ContactUs
                 {
                     Margin = new Thickness(0, 16, 0, 4),
                     FontFamily = (string)Application.Current.Resources["Montserrat-SemiBold"],
-                    FontSize = Convert.ToDouble("16"),
+                    FontSize = 16,
                     LineHeight = Device.RuntimePlatform == Device.Android ? 1.5 : -1
                 };
                 // Bindings resolve against the item's BindingContext; a missing property leaves
@@ -48,14 +47,14 @@ namespace TelriNor.Views.ContactUs
                 // "labelStyle".
                 var branchAddress = new Label
                 {
-                    FontSize = Convert.ToDouble("12"),
+                    FontSize = 12,
                     Style = (Style)Application.Current.Resources["labelStyle"]
                 };
                 branchAddress.SetBinding(Label.TextProperty, new Binding("BranchAddress"));
 
                 var emailId = new Label
                 {
-                    FontSize = Convert.ToDouble("12"),
+                    FontSize = 12,
                     Style = (Style)Application.Current.Resources["labelStyle"]
                 };
                 emailId.SetBinding(Label.TextProperty, new Binding("EmailId"));
@@ -65,7 +64,7 @@ namespace TelriNor.Views.ContactUs
                 var phoneNumber = new Label
                 {
                     Margin = new Thickness(0, 0, 0, 16),
-                    FontSize = Convert.ToDouble("12"),
+                    FontSize = 12,
                     Style = (Style)Application.Current.Resources["labelStyle"]
                 };
                 phoneNumber.SetBinding(Label.TextProperty, new Binding("PhoneNumber"));
