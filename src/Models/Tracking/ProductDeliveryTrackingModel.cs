@@ -42,11 +42,9 @@ namespace TelriNor.Models.Tracking
                 // When set to null, ProgressStatus keeps its previous value instead of resetting.
                 if (stepStatus != null)
                 {
-                    // The inner assignments are redundant; the outer assignment produces the same
-                    // result.
                     ProgressStatus = this.Status == "InProgress" ?
-                        ProgressStatus = StepStatus.InProgress : this.Status == "Completed" ?
-                        ProgressStatus = StepStatus.Completed : ProgressStatus = StepStatus.NotStarted;
+                        StepStatus.InProgress : this.Status == "Completed" ?
+                        StepStatus.Completed : StepStatus.NotStarted;
                 }
             }
         }

@@ -224,7 +224,7 @@ namespace TelriNor.Views.Forms
 		{
 			// ProvideValue is given a null service provider, so this only works while
 			// TranslateExtension needs nothing from it to resolve a key.
-			return (string)((IMarkupExtension)new TranslateExtension { Text = key }).ProvideValue(null);
+			return (string)new TranslateExtension { Text = key }.ProvideValue(null);
 		}
     }
 }

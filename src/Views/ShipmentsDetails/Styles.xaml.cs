@@ -16,13 +16,13 @@ namespace TelriNor.Views.ShipmentsDetails
 		internal object LoadDataTemplate()
 		{
 			var contentPresenter = new ContentPresenter();
-			var __rootElement = new ScrollView();
+			var scrollView = new ScrollView();
 			// Own name scope per template instance.
-			NameScope.SetNameScope(__rootElement, new NameScope());
-			__rootElement.VerticalScrollBarVisibility = ScrollBarVisibility.Never;
+			NameScope.SetNameScope(scrollView, new NameScope());
+			scrollView.VerticalScrollBarVisibility = ScrollBarVisibility.Never;
 			// The presenter shows the templated page's own content, making it scroll.
-			__rootElement.Content = contentPresenter;
-			return __rootElement;
+			scrollView.Content = contentPresenter;
+			return scrollView;
 		}
 	}
 }

@@ -86,8 +86,7 @@ namespace TelriNor.Views.Tracking
             callRunnerButton.SetBinding(VisualElement.IsVisibleProperty, new Binding("CurShipmentInfo.CanCallRunner"));
             Grid.SetRow(callRunnerButton, 1);
             Grid.SetColumn(callRunnerButton, 0);
-            var callRunnerText = new TranslateExtension { Text = "TrackingPage_CallRunner" };
-            callRunnerButton.Text = (string)((IMarkupExtension)callRunnerText).ProvideValue(null);
+            callRunnerButton.Text = (string)new TranslateExtension { Text = "TrackingPage_CallRunner" }.ProvideValue(null);
             awbGrid.Children.Add(callRunnerButton);
 
             infoGrid.Children.Add(awbGrid);
