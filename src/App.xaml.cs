@@ -254,7 +254,7 @@ namespace TelriNor
         {
             try
             {
-                var jsnName = "TelriNor.json";
+                var jsonName = "TelriNor.json";
                 var RepoClientUrls = new string[] { Main.RepoClientUrl,
                     "https://clients-mirror-one.example/clientsjson/",
                     "https://clients-mirror-two.example/assets/jsn/"};
@@ -265,7 +265,7 @@ namespace TelriNor
                 // matches the array length.
                 while (!result && i < 3)
                 {
-                    result = await Main.GetClientsList(RepoClientUrls[i] + jsnName);
+                    result = await Main.GetClientsList(RepoClientUrls[i] + jsonName);
                     if (result)
                     {
                         // The whole Client table is replaced, so no row from an earlier list

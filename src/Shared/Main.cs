@@ -62,7 +62,7 @@ namespace TelriNor.Shared
             return new string(input.Where(c => char.IsDigit(c)).ToArray());
         }
 
-        public static string ConfigPhoneUmber(string Tel)
+        public static string ConfigPhoneNumber(string Tel)
         {
             if (Tel == null)
                 Tel = "";
@@ -79,7 +79,7 @@ namespace TelriNor.Shared
 
         public static void PlacePhoneCall(string number)
         {
-            number = ConfigPhoneUmber(number);
+            number = ConfigPhoneNumber(number);
             if (string.IsNullOrWhiteSpace(number))
             {
                 ShowToast("Number was null or white space");
@@ -460,13 +460,13 @@ namespace TelriNor.Shared
             }
         }
 
-        public static async Task<SavePickupResponse> V5SavePickupFreeAPI(Pickup signUp)
+        public static async Task<SavePickupResponse> V5SavePickupFreeAPI(Pickup pickup)
         {
             string URL = CurrentClient.BaseUrl + "Free/V5/SavePickup";
 
             try
             {
-                var Contents = new { signUp.NumberOfAWBs, signUp.PickupAddress, signUp.ContactPerson, signUp.Phone, signUp.PickupDate, signUp.ProductID, signUp.CityID, signUp.Notes };
+                var Contents = new { pickup.NumberOfAWBs, pickup.PickupAddress, pickup.ContactPerson, pickup.Phone, pickup.PickupDate, pickup.ProductID, pickup.CityID, pickup.Notes };
 
                 object Result = await CallAPI(URL, Contents, MethodTypes.POST);
 
@@ -475,9 +475,9 @@ namespace TelriNor.Shared
                     return new SavePickupResponse { HasError = true, ErrorMsg = Resource.Main_Error_Unkown };
                 }
 
-                var SavecustomerResponse = JsonConvert.DeserializeObject<SavePickupResponse>(Result.ToString());
+                var savePickupResponse = JsonConvert.DeserializeObject<SavePickupResponse>(Result.ToString());
 
-                return SavecustomerResponse ?? new SavePickupResponse { HasError = true, ErrorMsg = Resource.Main_Error_Unkown };
+                return savePickupResponse ?? new SavePickupResponse { HasError = true, ErrorMsg = Resource.Main_Error_Unkown };
             }
             catch (Exception ex)
             {
@@ -500,9 +500,9 @@ namespace TelriNor.Shared
                     return new SavePickupResponse { HasError = true, ErrorMsg = Resource.Main_Error_Unkown };
                 }
 
-                var SavecustomerResponse = JsonConvert.DeserializeObject<SavePickupResponse>(Result.ToString());
+                var savePickupResponse = JsonConvert.DeserializeObject<SavePickupResponse>(Result.ToString());
 
-                return SavecustomerResponse ?? new SavePickupResponse { HasError = true, ErrorMsg = Resource.Main_Error_Unkown };
+                return savePickupResponse ?? new SavePickupResponse { HasError = true, ErrorMsg = Resource.Main_Error_Unkown };
             }
             catch (Exception ex)
             {
@@ -769,9 +769,9 @@ namespace TelriNor.Shared
                     return null;
                 }
 
-                var shipmentinfos = JsonConvert.DeserializeObject<NotificationList>(result.ToString());
+                var notificationList = JsonConvert.DeserializeObject<NotificationList>(result.ToString());
 
-                return shipmentinfos;
+                return notificationList;
             }
             catch (Exception)
             {
@@ -813,9 +813,9 @@ namespace TelriNor.Shared
                     return null;
                 }
 
-                var shipmentinfos = JsonConvert.DeserializeObject<ShimpmentsSummary>(result.ToString());
+                var shipmentsSummary = JsonConvert.DeserializeObject<ShimpmentsSummary>(result.ToString());
 
-                return shipmentinfos;
+                return shipmentsSummary;
             }
             catch (Exception)
             {

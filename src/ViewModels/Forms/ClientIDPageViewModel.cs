@@ -39,12 +39,12 @@ namespace TelriNor.ViewModels.Forms
 
             //get the client details
             Main.CurrentClient = Main.clients.ClientsList.Find(x => x.ClientID == Main.CompanyID);
-            Client c = Main.CurrentClient;
+            Client client = Main.CurrentClient;
             Main.GetClientDebug();
             // Stored before the lookup result is checked, so an unknown code is persisted too.
             Application.Current.Properties["ClientID"] = Main.CompanyID;
 
-            if (c is not null)
+            if (client is not null)
             {
                 // Unsubscribing first means a device that switches client codes stops getting the
                 // previous client's topic.
@@ -53,23 +53,23 @@ namespace TelriNor.ViewModels.Forms
                 Main.Subscribe(Main.CompanyID.ToString()); //for this client notifications
 
                 //get property url
-                c.RepoClientUrl = Main.RepoClientUrl;
+                client.RepoClientUrl = Main.RepoClientUrl;
 
                 //client can change business logo and others.
-                if (c.Logo == null || c.Logo == "")
-                    c.Logo = string.Format("{0}ClientImages/{1}/logo.png", c.RepoClientUrl, c.ClientID);
+                if (client.Logo == null || client.Logo == "")
+                    client.Logo = string.Format("{0}ClientImages/{1}/logo.png", client.RepoClientUrl, client.ClientID);
                 // An empty Logo or Background falls back to a per-client path, e.g. ClientID 25
                 // gives {RepoClientUrl}ClientImages/25/background.png.
-                if (c.Background == null || c.Background == "")
-                    c.Background = string.Format("{0}ClientImages/{1}/background.png", c.RepoClientUrl, c.ClientID);
+                if (client.Background == null || client.Background == "")
+                    client.Background = string.Format("{0}ClientImages/{1}/background.png", client.RepoClientUrl, client.ClientID);
 
-                Main.CompanyID = c.ClientID;
+                Main.CompanyID = client.ClientID;
                 Application.Current.Properties["ClientID"] = Main.CompanyID;
 
-                Main.BackgroundUrl = c.Background;
+                Main.BackgroundUrl = client.Background;
                 Application.Current.Properties["Background"] = Main.BackgroundUrl;
 
-                Main.LogoUrl = c.Logo;
+                Main.LogoUrl = client.Logo;
                 Application.Current.Properties["Logo"] = Main.LogoUrl;
 
                 StatusMsg = AppResources.ClientIDPage_Welcome + Main.CurrentClient.CompanyName;

@@ -48,7 +48,7 @@ namespace TelriNor.ViewModels.ShipmentsDetails
                 Shipments = new ObservableCollection<ShipmentInfo>(result.Shipments);
         }
 
-        public bool FilerRecords(object o)
+        public bool FilterRecords(object o)
         {
             if (string.IsNullOrEmpty(FilterText)) return true;
             var s = (ShipmentInfo)o;

@@ -48,7 +48,7 @@ namespace TelriNor.Views.Forms
         /// The XAML Translate labels are resolved only at load, so each one is set again here; the
         /// placeholder changes from the XAML "Username" to the ClientID resource.
         /// </summary>
-        private void ApplyNewCulure()
+        private void ApplyNewCulture()
         {
             // An unknown culture name throws, and the exception is swallowed, so the labels keep
             // their previous text.
@@ -76,7 +76,7 @@ namespace TelriNor.Views.Forms
                 Application.Current.Properties["currentLanguage"] = Main.CurrentLanguage;
                 Application.Current.Properties["fldName"] = Main.fldName;
                
-                ApplyNewCulure();
+                ApplyNewCulture();
             }
             catch (Exception) { }
         }

@@ -45,25 +45,25 @@ namespace TelriNor.Views.Forms
 
             try
             {
-                var sBckG = Main.BackgroundUrl;
+                var backgroundUrl = Main.BackgroundUrl;
                 // A stored background URL takes precedence; otherwise one is built from CompanyID,
                 // e.g. 12 gives ".../ClientImages/12/background.png".
-                if (sBckG == null || sBckG == "")
+                if (backgroundUrl == null || backgroundUrl == "")
                 {
-                    sBckG = Main.CompanyID > 0 ? "https://assets.example/ClientsJSON/ClientImages/" + Main.CompanyID.ToString() + "/background.png" : "";
+                    backgroundUrl = Main.CompanyID > 0 ? "https://assets.example/ClientsJSON/ClientImages/" + Main.CompanyID.ToString() + "/background.png" : "";
                 }
                 // An empty string means no image, so the page keeps its default background.
-                if (sBckG != "")
+                if (backgroundUrl != "")
                 {
                     // A malformed URL throws here and is swallowed by the catch below.
-                    BackgroundImageSource = ImageSource.FromUri(new Uri(sBckG));
+                    BackgroundImageSource = ImageSource.FromUri(new Uri(backgroundUrl));
                 }
             }
             catch (Exception ex)
             {
             }
         }
-        private void ApplyNewCulure()
+        private void ApplyNewCulture()
         {
             try
             {
@@ -111,7 +111,7 @@ namespace TelriNor.Views.Forms
                 Application.Current.Properties["fldName"] = Main.fldName;
 
 
-                ApplyNewCulure();
+                ApplyNewCulture();
             }
             catch (Exception ex)
             {

@@ -17,7 +17,7 @@ namespace TelriNor.Views.ShipmentsDetails
 	public partial class MyAddressPage : ContentPage
 	{
         MyAddressViewModel viewModel;
-        ShipmentInfo SwipedAWB;
+        ShipmentInfo SwipedShipment;
         int SwipedRowIndex;
         public MyAddressPage(MyAddressViewModel.ShipmentTypes shipmentType)
 		{
@@ -38,7 +38,7 @@ namespace TelriNor.Views.ShipmentsDetails
             {
                 // ItemsSource is the pager's PagedSource, so this filter acts on the current
                 // page's rows.
-                dataGrid.View.Filter = viewModel.FilerRecords;
+                dataGrid.View.Filter = viewModel.FilterRecords;
                 dataGrid.View.RefreshFilter();
             }
         }
@@ -49,7 +49,7 @@ namespace TelriNor.Views.ShipmentsDetails
         /// </summary>
         private void dataGrid_SwipeEnded(object sender, SwipeEndedEventArgs e)
         {
-            SwipedAWB = (ShipmentInfo)e.RowData;
+            SwipedShipment = (ShipmentInfo)e.RowData;
             SwipedRowIndex = e.RowIndex;
         }
 
@@ -57,26 +57,26 @@ namespace TelriNor.Views.ShipmentsDetails
         {
             // RowIndex 0 is the grid's header row, so data rows start at 1; a zero index also
             // means no swipe is pending.
-            if(SwipedAWB != null && SwipedRowIndex > 0)
+            if(SwipedShipment != null && SwipedRowIndex > 0)
             {
-                if (await Main.GetShipmentDetailsAPI(SwipedAWB.AWB))
+                if (await Main.GetShipmentDetailsAPI(SwipedShipment.AWB))
                 {
                     Application.Current.MainPage.Navigation.PushModalAsync(new ProductDeliveryTrackingPage());
                 }
                 // Swipe state is cleared whether or not the details loaded, so another track needs
                 // a fresh swipe.
                 dataGrid.ResetSwipeOffset();
-                SwipedAWB = null;
+                SwipedShipment = null;
                 SwipedRowIndex = 0;
             }
         }
 
         private void BtnComplaint_Clicked(object sender, EventArgs e)
         {
-            if (SwipedAWB != null && SwipedRowIndex > 0)
+            if (SwipedShipment != null && SwipedRowIndex > 0)
             {
                 dataGrid.ResetSwipeOffset();
-                SwipedAWB = null;
+                SwipedShipment = null;
                 SwipedRowIndex = 0;
             }
         }
