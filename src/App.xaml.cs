@@ -261,9 +261,8 @@ namespace TelriNor
                 bool result = false;
                 int i = 0;
 
-                // Mirrors are tried in order and the loop stops at the first success. The limit 3
-                // matches the array length.
-                while (!result && i < 3)
+                // Mirrors are tried in order and the loop stops at the first success.
+                while (!result && i < RepoClientUrls.Length)
                 {
                     result = await Main.GetClientsList(RepoClientUrls[i] + jsonName);
                     if (result)

@@ -20,7 +20,6 @@ using Xamarin.CommunityToolkit.Extensions;
 using Xamarin.Essentials;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
-using ResourcesPickup = TelriNor.Resources.AppResources;
 using Resource = TelriNor.Resources.AppResources;
 
 namespace TelriNor.Shared

@@ -12,7 +12,7 @@ namespace TelriNor.Views.Forms
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class NotificationPage : ContentPage
     {
-        #region variables
+        #region Constructor
 
         public NotificationPage()
         {

@@ -16,7 +16,6 @@ namespace TelriNor.Views.Forms
         /// </summary>
         public SignUpPage()
         {
-            // Must run first so XAML-named elements exist before anything touches them.
             // InitializeComponent must run first, so the XAML bindings exist before BindingContext
             // is assigned.
             InitializeComponent();
